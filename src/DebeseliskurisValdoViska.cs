@@ -120,8 +120,8 @@ public class DebeseliskurisValdoViska : MonoBehaviour
             {
 
                 DebesysDuDu = true;
-                // Every 3 seconds the speed grows by the increment; because of the check order,
-                // the speed can pass the max by up to one step before it is clamped.
+                // Every 3 seconds the speed grows by the increment; a step that would pass the max
+                // stops at the max.
                 InvokeRepeating("KoksDebesuGreitis", 0f, 3f);
 
                 // The music starts from MusicPrasidedaSiuoLaiku only once, on the first frame of
@@ -164,7 +164,7 @@ public class DebeseliskurisValdoViska : MonoBehaviour
 
     void KoksDebesuGreitis()
     {
-        if (KaipGreitaiEinaDebesys > KaipGreitaiEinaDebesysMax)
+        if (KaipGreitaiEinaDebesys + KaipGreitaiEinaDebesysInc > KaipGreitaiEinaDebesysMax)
         {
             KaipGreitaiEinaDebesys = KaipGreitaiEinaDebesysMax;
         }
