@@ -155,11 +155,10 @@ public class Debeselisvienas : MonoBehaviour
             }
         }
 
-        // At 15 units below the camera only the sprite child is destroyed, so this tile object
-        // stays and keeps running Update.
+        // At 15 units below the camera the tile is destroyed with its sprite.
         if (MirtiesTaskeliuzeliukas.transform.position.y < Camera.main.transform.position.y - 15)
         {
-            Destroy(LeBatonLeSprite.gameObject);
+            Destroy(gameObject);
         }
     }
     public void PradekimeIlgaPlyta()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -26,9 +27,14 @@ public class RuleTests
     public void NoRowSharesTheLaneOfTheRowBeforeAndNoLongTilesWhenTheModeIsOff()
     {
         Play.Launch(seed: Play.LongSecondRow);
-        Play.Repeat("tap", 80);
-        float[] lanes = FrameDriver.Scene.Where(row => row.transform.parent == Scene.Game.TiesiogUajus.transform)
-            .Select(row => row.GetComponent<RectTransform>().anchoredPosition.x).ToArray();
+        // Rows far below the camera are destroyed, so each row is kept as it is made.
+        var rows = new List<GameObject>();
+        for (int tap = 0; tap < 80; tap++)
+        {
+            Play.Do("tap");
+            rows.AddRange(FrameDriver.Scene.Where(row => row.transform.parent == Scene.Game.TiesiogUajus.transform).Except(rows).ToList());
+        }
+        float[] lanes = rows.Select(row => row.GetComponent<RectTransform>().anchoredPosition.x).ToArray();
         Assert.True(lanes.Length > 15);
         Assert.All(lanes.Skip(1), (lane, row) => Assert.NotEqual(lanes[row], lane));
         Assert.Contains(Play.All<Debeselisvienas>(), tile => tile.ArSiPlytaYraIlga);
@@ -55,6 +61,7 @@ public class RuleTests
         Play.Launch();
         Play.Repeat("tap", 40);
         Assert.False(DebeseliskurisValdoViska.ArJauNezaidziam);
+        Assert.DoesNotContain(Play.All<Debeselisvienas>(), tile => tile.MirtiesTaskeliuzeliukas.transform.position.y < Camera.main.transform.position.y - 16);
         int score = DebeseliskurisValdoViska.PlytuVienteai;
         Play.Do("wait 4");
         Assert.Contains("Best: " + score, Play.Screen());
