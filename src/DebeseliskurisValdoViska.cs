@@ -355,4 +355,9 @@ public class DebeseliskurisValdoViska : MonoBehaviour
         // new settings.
         LoadSettings();
     }
+
+    void OnDestroy()
+    {
+        RemoteSettings.Updated -= HandleRemoteUpdate;
+    }
 }

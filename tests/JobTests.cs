@@ -57,6 +57,7 @@ public class JobTests
         Play.Launch("AdOn=true AdInt=1");
         Play.Do("tap", "wait 2", "restart");
         Assert.Equal(1, Play.Count("Ad: "));
+        Assert.Equal(2, Play.Count("AdOn: "));
         Assert.Contains("TextInGame: 0", Play.Screen());
         Assert.Contains("TapToStart", Play.Screen());
         Assert.Equal(5, Play.All<Debeselisvienas>().Count);

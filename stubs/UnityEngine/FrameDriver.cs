@@ -33,7 +33,7 @@ namespace UnityEngine
 
         static void Rebuild()
         {
-            Scene.ForEach(thing => thing.destroyed = true);
+            Scene.ToList().ForEach(Destroyed);
             Scene.Clear();
             Invokes.Clear();
             Doomed.Clear();
@@ -67,9 +67,9 @@ namespace UnityEngine
                 }
                 call.script.Call(call.method);
             }
-            foreach (GameObject thing in Scene.Where(thing => Doomed.Any(doomed => thing.transform.IsChildOf(doomed.transform))))
+            foreach (GameObject thing in Scene.Where(thing => Doomed.Any(doomed => thing.transform.IsChildOf(doomed.transform))).ToList())
             {
-                thing.destroyed = true;
+                Destroyed(thing);
             }
             Scene.RemoveAll(thing => thing.destroyed);
             Invokes.RemoveAll(call => call.script.gameObject.destroyed);
@@ -86,6 +86,16 @@ namespace UnityEngine
             for (int frame = 0; frame < Math.Round(seconds * 60); frame++)
             {
                 Frame(1f / 60);
+            }
+        }
+
+        // The scripts that have started get OnDestroy.
+        static void Destroyed(GameObject thing)
+        {
+            thing.destroyed = true;
+            foreach (MonoBehaviour script in thing.components.OfType<MonoBehaviour>().Where(script => script.started))
+            {
+                script.Call("OnDestroy");
             }
         }
 
