@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,10 +17,10 @@ public class DebeseliskurisValdoViska : MonoBehaviour
     public GameObject Plyta;
     public GameObject PlytaIlga;
 
-    int m = 1;
+    int KurPlytaPozicija = 1;
     int KurPaskutinePlytaPozicija;
 
-    float RandomFloatForTHeTiles;
+    float RandomFloatForTheTiles;
     bool ExitDeLe = true;
     /// <summary>
     /// Default speeds; LoadSettings and HandleRemoteUpdate replace them from saved or remote
@@ -35,10 +34,10 @@ public class DebeseliskurisValdoViska : MonoBehaviour
     /// Running y position of the next tile in the tile container; each SukurkPlytas call moves it
     /// up.
     /// </summary>
-    float LePOzOfTheDebesys = -192.96f;
+    float LePozOfTheDebesys = -192.96f;
     public GameObject TiesiogUajus;
-    bool DebesysVienas;
-    bool DebesysDuDu;
+    bool ArJauMirem;
+    bool ArJauPradejom;
 
     public static bool ArJauZaidziam;
     public static bool ArJauNezaidziam;
@@ -84,10 +83,10 @@ public class DebeseliskurisValdoViska : MonoBehaviour
 
             // The one-shot guard stops the death sound and the music stop from repeating every
             // frame.
-            if (!DebesysVienas)
+            if (!ArJauMirem)
             {
 
-                DebesysVienas = true;
+                ArJauMirem = true;
 
                 MuzikaDeLePlayero.GetComponent<AudioSource>().Stop();
 
@@ -116,10 +115,10 @@ public class DebeseliskurisValdoViska : MonoBehaviour
         {
             MuzikaDeLePlayero.GetComponent<AudioSource>().volume = Mathf.Lerp(MuzikaDeLePlayero.GetComponent<AudioSource>().volume, 1f, 0.04f);
 
-            if (!DebesysDuDu)
+            if (!ArJauPradejom)
             {
 
-                DebesysDuDu = true;
+                ArJauPradejom = true;
                 // Every 3 seconds the speed grows by the increment; a step that would pass the max
                 // stops at the max.
                 InvokeRepeating("KoksDebesuGreitis", 0f, 3f);
@@ -243,29 +242,29 @@ public class DebeseliskurisValdoViska : MonoBehaviour
     }
     void SukurkPlytas()
     {
-        // The loop makes sure the next lane m, 0 to 3, differs from the last one, so two tiles
-        // never share a lane in a row.
-        KurPaskutinePlytaPozicija = m;
+        // The loop makes sure the next lane KurPlytaPozicija, 0 to 3, differs from the last one,
+        // so two tiles never share a lane in a row.
+        KurPaskutinePlytaPozicija = KurPlytaPozicija;
 
-        while (m == KurPaskutinePlytaPozicija)
+        while (KurPlytaPozicija == KurPaskutinePlytaPozicija)
         {
-            m = UnityEngine.Random.Range(0, 4);
+            KurPlytaPozicija = Random.Range(0, 4);
         }
 
         // With long tiles on, a roll of 0 to 8 (about 9 in 100) makes a long tile; otherwise the
         // roll is forced to 99, which gives a short tile.
-        RandomFloatForTHeTiles = UnityEngine.Random.Range(0, 100);
+        RandomFloatForTheTiles = Random.Range(0, 100);
 
         if (!IlgosPlytosMode)
         {
-            RandomFloatForTHeTiles = 99;
+            RandomFloatForTheTiles = 99;
         }
 
-        if (RandomFloatForTHeTiles > 8)
+        if (RandomFloatForTheTiles > 8)
         {
-            LePOzOfTheDebesys += 137.26006f;
+            LePozOfTheDebesys += 137.26006f;
             GameObject LePlyta = Instantiate(Plyta);
-            LePlyta.GetComponent<RectTransform>().anchoredPosition = new Vector3(KurYraLavaPerIks[m], LePOzOfTheDebesys, transform.position.z);
+            LePlyta.GetComponent<RectTransform>().anchoredPosition = new Vector3(KurYraLavaPerIks[KurPlytaPozicija], LePozOfTheDebesys, transform.position.z);
             LePlyta.transform.SetParent(TiesiogUajus.transform, false);
 
         }
@@ -273,12 +272,12 @@ public class DebeseliskurisValdoViska : MonoBehaviour
         {
             // A long tile adds about 260 before it is placed and 121 after, so its taller body
             // does not overlap its neighbours.
-            LePOzOfTheDebesys += 132.98401f;
-            LePOzOfTheDebesys += 126.98401f;
+            LePozOfTheDebesys += 132.98401f;
+            LePozOfTheDebesys += 126.98401f;
             GameObject DeLePlyta = Instantiate(PlytaIlga);
-            DeLePlyta.GetComponent<RectTransform>().anchoredPosition = new Vector3(KurYraLavaPerIks[m], LePOzOfTheDebesys, transform.position.z);
+            DeLePlyta.GetComponent<RectTransform>().anchoredPosition = new Vector3(KurYraLavaPerIks[KurPlytaPozicija], LePozOfTheDebesys, transform.position.z);
             DeLePlyta.transform.SetParent(TiesiogUajus.transform, false);
-            LePOzOfTheDebesys += 120.98401f;
+            LePozOfTheDebesys += 120.98401f;
         }
     }
 
