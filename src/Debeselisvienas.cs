@@ -7,8 +7,8 @@ public class Debeselisvienas : MonoBehaviour
 
     public bool ArSiPlytaYraIlga;
 
-    bool DebesysVienas;
-    bool DebesysDuDU;
+    bool ArJauMirem;
+    bool ArJauPaspausta;
 
 
     public GameObject MirtiesTaskeliuzeliukas;
@@ -28,7 +28,7 @@ public class Debeselisvienas : MonoBehaviour
     public void IsjunkimeMygtuka()
     {
         // Scores only on the first tap; any later tap just turns the button off again.
-        if (!DebesysDuDU)
+        if (!ArJauPaspausta)
         {
             // A tile with a nonzero id starts the game when tapped; the tile with id 0 does not.
             if (IdKurisKazkaDaroSvarbaus > 0)
@@ -41,7 +41,7 @@ public class Debeselisvienas : MonoBehaviour
 
             GameObject.Find("TextInGame").GetComponent<Animator>().SetTrigger("AnimateTheScore");
 
-            DebesysDuDU = true;
+            ArJauPaspausta = true;
         }
 
         GetComponent<Button>().interactable = false;
@@ -138,10 +138,10 @@ public class Debeselisvienas : MonoBehaviour
         if (!ArNaudojamaArNe)
         {
             // A tile that was never used and falls 5 units below the camera ends the game;
-            // DebesysVienas makes this happen once.
+            // ArJauMirem makes this happen once.
             if (MirtiesTaskeliuzeliukas.transform.position.y < Camera.main.transform.position.y - 5)
             {
-                if (!DebesysVienas)
+                if (!ArJauMirem)
                 {
                     DebeseliskurisValdoViska.ArJauNezaidziam = true;
                     if (ArSiPlytaYraIlga) { LeBatonLeSprite.GetComponent<Animator>().enabled = true; LeBatonLeSprite.GetComponent<Animator>().SetTrigger("Pressed"); }
@@ -150,7 +150,7 @@ public class Debeselisvienas : MonoBehaviour
 
                         GetComponent<Animator>().SetTrigger("Pressed");
                     }
-                    DebesysVienas = true;
+                    ArJauMirem = true;
                 }
             }
         }
