@@ -6,7 +6,7 @@ public class ChaChaKontrolierius : MonoBehaviour
     RectTransform ThisIsWhereTheStartPosStarts;
 
     public AudioClip[] LeMuzikosDainuzes;
-    int PaprastasIntKazkoksId;
+    int ClipIndex;
 
     public AudioClip[] LeMuzikaFromTheInterneto;
     public GameObject DainuzesBatonas;
@@ -20,26 +20,26 @@ public class ChaChaKontrolierius : MonoBehaviour
     public GameObject PagrindiniojiKameruze;
     public GameObject PasirinktSuknistaDainaBatonas;
 
-    float PradedamojiYkrikPozicijano = -90;
+    float PradedamojiYPozicija = -90;
     void SukurkBatonaIsLinku()
     {
-        string ClipNizxasPilnasddd = LeMuzikaFromTheInterneto[PaprastasIntKazkoksId].name;
+        string ClipFullName = LeMuzikaFromTheInterneto[ClipIndex].name;
 
-        int separatorIndex = ClipNizxasPilnasddd.IndexOf(" - ");
+        int separatorIndex = ClipFullName.IndexOf(" - ");
         // Clip names are split as "Title - Artist"; with no separator, or one at index 0, the
         // whole name becomes the title and the artist is empty. Example: "Song - Band" gives
         // "Song" and "Band".
-        string ClipName = separatorIndex <= 0 ? ClipNizxasPilnasddd : ClipNizxasPilnasddd.Substring(0, separatorIndex).Trim();
-        string ClipArtist = separatorIndex <= 0 ? string.Empty : ClipNizxasPilnasddd.Substring(separatorIndex + " - ".Length).Trim();
+        string ClipName = separatorIndex <= 0 ? ClipFullName : ClipFullName.Substring(0, separatorIndex).Trim();
+        string ClipArtist = separatorIndex <= 0 ? string.Empty : ClipFullName.Substring(separatorIndex + " - ".Length).Trim();
 
         GameObject LeBuetonasDainum = Instantiate(DainuzesBatonas);
         LeBuetonasDainum.transform.parent = KontentasIrFsio.transform;
         LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = ThisIsWhereTheStartPosStarts.anchoredPosition;
         LeBuetonasDainum.GetComponent<RectTransform>().localScale = ThisIsWhereTheStartPosStarts.localScale;
-        LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = new Vector2(LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition.x, PradedamojiYkrikPozicijano);
+        LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = new Vector2(LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition.x, PradedamojiYPozicija);
         // Ids continue after the local songs, so with 3 local clips these start at 3 and never
         // clash with their "song"+id unlock keys.
-        LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().zeId = PaprastasIntKazkoksId + LeMuzikosDainuzes.Length;
+        LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().zeId = ClipIndex + LeMuzikosDainuzes.Length;
 
         LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().letextfortheleartist.text = ClipArtist;
         LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().letextforthelesong.text = ClipName;
@@ -48,7 +48,7 @@ public class ChaChaKontrolierius : MonoBehaviour
 
         // Each button moves down 80 units and the scroll content grows by 80, so with the start at
         // -90 the rows sit at -90, -170, -250 and so on.
-        PradedamojiYkrikPozicijano -= 80;
+        PradedamojiYPozicija -= 80;
         KontentasIrFsio.GetComponent<RectTransform>().sizeDelta = new Vector2(KontentasIrFsio.GetComponent<RectTransform>().sizeDelta.x, KontentasIrFsio.GetComponent<RectTransform>().sizeDelta.y + 80);
     }
 
@@ -80,21 +80,17 @@ public class ChaChaKontrolierius : MonoBehaviour
 
             ThisIsWhereTheStartPosStarts = DainuzesBatonas.GetComponent<RectTransform>();
 
-            int numerisdainuzes = LeMuzikosDainuzes.Length;
-
             // Local songs are built first and online songs after, so the y offset keeps adding
             // down one list.
-            for (int i = 0; i < numerisdainuzes; i++)
+            for (int i = 0; i < LeMuzikosDainuzes.Length; i++)
             {
-                PaprastasIntKazkoksId = i;
+                ClipIndex = i;
                 SuKurBatona();
             }
 
-            int dainuzesnumerislinko = LeMuzikaFromTheInterneto.Length;
-
-            for (int ir = 0; ir < dainuzesnumerislinko; ir++)
+            for (int ir = 0; ir < LeMuzikaFromTheInterneto.Length; ir++)
             {
-                PaprastasIntKazkoksId = ir;
+                ClipIndex = ir;
                 SukurkBatonaIsLinku();
             }
         }
@@ -107,24 +103,24 @@ public class ChaChaKontrolierius : MonoBehaviour
 
     void SuKurBatona()
     {
-        string ClipNizxasPilnasddd = LeMuzikosDainuzes[PaprastasIntKazkoksId].name;
+        string ClipFullName = LeMuzikosDainuzes[ClipIndex].name;
 
-        int separatorIndex = ClipNizxasPilnasddd.IndexOf(" - ");
-        string ClipName = separatorIndex <= 0 ? ClipNizxasPilnasddd : ClipNizxasPilnasddd.Substring(0, separatorIndex).Trim();
-        string ClipArtist = separatorIndex <= 0 ? string.Empty : ClipNizxasPilnasddd.Substring(separatorIndex + " - ".Length).Trim();
+        int separatorIndex = ClipFullName.IndexOf(" - ");
+        string ClipName = separatorIndex <= 0 ? ClipFullName : ClipFullName.Substring(0, separatorIndex).Trim();
+        string ClipArtist = separatorIndex <= 0 ? string.Empty : ClipFullName.Substring(separatorIndex + " - ".Length).Trim();
 
         GameObject LeBuetonasDainum = Instantiate(DainuzesBatonas);
         LeBuetonasDainum.transform.parent = KontentasIrFsio.transform;
         LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = ThisIsWhereTheStartPosStarts.anchoredPosition;
         LeBuetonasDainum.GetComponent<RectTransform>().localScale = ThisIsWhereTheStartPosStarts.localScale;
-        LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = new Vector2(LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition.x, PradedamojiYkrikPozicijano);
+        LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition = new Vector2(LeBuetonasDainum.GetComponent<RectTransform>().anchoredPosition.x, PradedamojiYPozicija);
 
         LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().letextfortheleartist.text = ClipArtist;
         LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().letextforthelesong.text = ClipName;
 
-        LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().zeId = PaprastasIntKazkoksId;
+        LeBuetonasDainum.GetComponent<BatonoKurShopescriptas>().zeId = ClipIndex;
 
-        PradedamojiYkrikPozicijano -= 80;
+        PradedamojiYPozicija -= 80;
         KontentasIrFsio.GetComponent<RectTransform>().sizeDelta = new Vector2(KontentasIrFsio.GetComponent<RectTransform>().sizeDelta.x, KontentasIrFsio.GetComponent<RectTransform>().sizeDelta.y + 80);
     }
 }
