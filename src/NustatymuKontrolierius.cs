@@ -4,10 +4,10 @@ using UnityEngine.UI;
 public class NustatymuKontrolierius : MonoBehaviour {
     
 
-	private int IdKazkos;
-    private int NumerisLinko;
+	private int LinkoId;
+    private int KiekLinku;
     public string[] TextaiIKurNukreipiaMygtukeliai;
-    private RectTransform PozAtWithcStarts;
+    private RectTransform PozAtWhichStarts;
     public string[] TheUrlsWeNeed;
     private float StartYPozHa = -90f;
 
@@ -22,18 +22,18 @@ public class NustatymuKontrolierius : MonoBehaviour {
     private void SukurkMygtukelei()
     {
 
-        // Creates one button for index IdKazkos, placed below the previous one.
+        // Creates one button for index LinkoId, placed below the previous one.
         GameObject KloneButonas = Instantiate(Butonas);
         KloneButonas.transform.parent = KontetnasHa.transform;
-        KloneButonas.GetComponent<RectTransform>().anchoredPosition = PozAtWithcStarts.anchoredPosition;
-        KloneButonas.GetComponent<RectTransform>().localScale = PozAtWithcStarts.localScale;
+        KloneButonas.GetComponent<RectTransform>().anchoredPosition = PozAtWhichStarts.anchoredPosition;
+        KloneButonas.GetComponent<RectTransform>().localScale = PozAtWhichStarts.localScale;
         
         // Y is overwritten with the running offset: first button at -90, then -150, -210, each 60
         // lower.
         KloneButonas.GetComponent<RectTransform>().anchoredPosition = new Vector2(KloneButonas.GetComponent<RectTransform>().anchoredPosition.x, StartYPozHa);
         // TheUrlsWeNeed must be at least as long as the label array, or this index throws.
-        KloneButonas.GetComponent<NustatymuygtukuScriptas>().TheUrlText = TheUrlsWeNeed[IdKazkos];
-        KloneButonas.GetComponent<NustatymuygtukuScriptas>().SimpleText.text = TextaiIKurNukreipiaMygtukeliai[IdKazkos];
+        KloneButonas.GetComponent<NustatymuygtukuScriptas>().TheUrlText = TheUrlsWeNeed[LinkoId];
+        KloneButonas.GetComponent<NustatymuygtukuScriptas>().SimpleText.text = TextaiIKurNukreipiaMygtukeliai[LinkoId];
         // Step and content height growth must stay equal (60) so the scroll area fits every
         // button.
         StartYPozHa -= 60;
@@ -47,12 +47,12 @@ public class NustatymuKontrolierius : MonoBehaviour {
         StartYPozHa = -90f;
         // Panel starts hidden; buttons are still built while the canvas is disabled.
         SonguShopasLeCanvasas.GetComponent<Canvas>().enabled = false;
-        PozAtWithcStarts = Butonas.GetComponent<RectTransform>();
+        PozAtWhichStarts = Butonas.GetComponent<RectTransform>();
         // Button count follows the labels array; extra URLs are ignored.
-        NumerisLinko = TextaiIKurNukreipiaMygtukeliai.Length;
-        for (int I = 0; I < NumerisLinko; I++)
+        KiekLinku = TextaiIKurNukreipiaMygtukeliai.Length;
+        for (int I = 0; I < KiekLinku; I++)
         {
-            IdKazkos = I;
+            LinkoId = I;
             SukurkMygtukelei();
         }
 
